@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Utils
+{
+
+
+	
+	/// <summary>
+	/// Scales from an 800x480 layout to the screen, so x 400 becomes 800 on a 1600-wide screen.
+	/// </summary>
+	public static float getX(float valX)
+	{
+		float a  = valX/800 * 100;
+		return  a/100 * Screen.width;
+	}
+
+	public static float getY(float valY)
+	{
+	
+		float a  = valY/480 * 100;
+		return  a/100 * Screen.height;
+
+	}
+
+	public bool isBackKeyPressed()
+	{
+
+		return Input.GetKeyDown(KeyCode.Escape);
+	}
+}
