@@ -79,7 +79,7 @@ public class GameOver : MonoBehaviour
 
 	}
 	void loadLevel(){
-		Application.LoadLevel("Level"+ PlayerPrefs.GetInt("Level"));
+		Application.LoadLevel("Level"+ (PlayerPrefs.GetInt("Level") + 1));
 	}
 	
 	public void MenuButton()
@@ -98,8 +98,8 @@ public class GameOver : MonoBehaviour
 		Time.timeScale = 1;
 
 		loading.SetActive(true);
-		// Level is raised before loadLevel reads it to build the scene name, e.g. 3 loads
-		// "Level4".
+		// Level is raised before loadLevel reads it to build the scene name, e.g. 3 becomes 4 and
+		// loads "Level5".
 		PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);
 		loadLevel ();
 
