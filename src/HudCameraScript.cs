@@ -157,6 +157,7 @@ public class HudCameraScript : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("Level",4);
 			PlayerPrefs.SetInt("TotalEarning", PlayerPrefs.GetInt("TotalEarning") + 50);
+			PlayerPrefs.SetInt("Watered", 1);
 			taskCompleteSign[3].SetActive (true);
 		}
 		if(driveScript.Machine == "Sprayer")
