@@ -13,7 +13,7 @@ public static partial class Scenes
 		var hudCamera = Obj("HudCamera", null, true, typeof(Camera));
 		var hud = hudCamera.AddComponent<HudCameraScript>();
 		var touch = hudCamera.AddComponent<TouchRace>();
-		var ui = Ui("HUD", hudCamera);
+		var ui = hudCamera;
 		var outside = Obj("OutSideCamera", null, true, typeof(Camera));
 		var follow = outside.AddComponent<SmoothFollowCSharp2>();
 		hud.OutSideCamera = outside;

@@ -16,6 +16,7 @@ public abstract class GameTest
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
+		Engine.Tilt(0);
 		Engine.Output = Log.Add;
 	}
 
