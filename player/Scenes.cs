@@ -25,7 +25,13 @@ public static partial class Scenes
 	public static GameObject Obj(string name, GameObject parent = null, bool active = true, params Type[] parts)
 	{
 		var g = new GameObject(name, parts);
-		if (parent) g.transform.parent = parent.transform;
+		if (parent)
+		{
+			// Authored at the parent's origin, as a child placed in the editor.
+			g.transform.parent = parent.transform;
+			g.transform.localPosition = Vector3.zero;
+			g.transform.localRotation = Quaternion.identity;
+		}
 		g.SetActive(active);
 		return g;
 	}
