@@ -154,9 +154,8 @@ public class DriveScript : MonoBehaviour {
 					percentageText.GetComponent<Text>().text = "" + count/10 ;
 					counter += 10;
 				}
-				// count/1000 equals 1 for counts 1000 to 1999, so the task end can run again on
-				// later plant hits until counter passes that range.
-				if(count / 1000 == 1){
+				// count reaches 1000 after 500 plants, so the task end runs once, at the next plant.
+				if(count == 1000){
 					if(gameObject.name == "Harvester"+PlayerPrefs.GetInt("Harvester")){
 						hudScript.toolButtons[0].SetActive(false);
 						hudScript.toolButtons[1].SetActive(false);

@@ -107,15 +107,15 @@ public class HudCameraScript : MonoBehaviour
 				timeBarValue = ((mytime - Time.deltaTime) / totalTime);
 			}
 		}
-		// Out of fuel pauses the whole game through timeScale. Only FuelYesButton with enough cash
-		// sets it back to 1; FuelNoButton loads another scene instead.
-		if (mytime <= 0) {
+		// Out of fuel pauses the whole game through timeScale once the dialogue opens. FuelYesButton
+		// with enough cash sets it back to 1; FuelNoButton and OkButton do too as they leave.
+		if (mytime <= 0 && !fuelDialogue.activeSelf) {
 			fuelDialogue.SetActive (true);
 			Time.timeScale = 0;
 		}
 		// Level 0 drives the tree cutter, so its pitch follows treeDriveScript. Every other level
 		// follows driveScript, matching the choice made in setVehicleActive.
-		if (PlayerPrefs.GetInt ("Level") != 0) {
+		if (Vehicle != treeCutter) {
 			// Engine pitch ramps by 0.01 per frame between 1 and about 2.01 while driving, and
 			// falls back toward 1 when stopped.
 			if (Vehicle.audio.pitch <= 2 && driveScript.raceOn) {
@@ -217,11 +217,13 @@ public class HudCameraScript : MonoBehaviour
 
 	public void FuelNoButton ()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel ("Level Selection");
 	}
 
 	public void OkButton ()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel ("Level Selection");
 	}
 	public void playBusSound ()

@@ -32,7 +32,7 @@ public class TouchRace : MonoBehaviour {
 	void Update () {
 		if(isRacePressed == true){
 
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 		{
 			cutterDriveScript.accelerator = 1.0f;
 			cutterDriveScript.engineStart = 1.0f;
@@ -48,7 +48,7 @@ public class TouchRace : MonoBehaviour {
 	// Brake is applied after accelerate, so holding both leaves the accelerator at -1.
 	if(isbrakePressed == true){
 			
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 			{
 				cutterDriveScript.accelerator = -1.0f;
 				cutterDriveScript.engineStart = 1.0f;
@@ -64,7 +64,7 @@ public class TouchRace : MonoBehaviour {
 	// Releasing both buttons clears accelerator and raceOn but leaves engineStart at 1.
 	if(isbrakePressed == false && isRacePressed == false){
 			
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 			{
 				cutterDriveScript.accelerator = 0.0f;
 				cutterDriveScript.raceOn = false;
@@ -79,7 +79,7 @@ public class TouchRace : MonoBehaviour {
 		}
 
 		if(isRightBtnPressed == true){
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 			{
 				cutterDriveScript.steer = 25.0f;
 			}else
@@ -91,7 +91,7 @@ public class TouchRace : MonoBehaviour {
 
 		// Left is applied after right, so holding both steers at -25.
 		if(isLeftBtnPressed == true){
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 			{
 				cutterDriveScript.steer = -25.0f;
 			}else
@@ -105,7 +105,7 @@ public class TouchRace : MonoBehaviour {
 
 		if(isLeftBtnPressed == false && isRightBtnPressed == false){
 			
-			if(PlayerPrefs.GetInt("Level")==0 )
+			if(Vehicle == treeCutter)
 			{
 				cutterDriveScript.steer = 0.0f;
 			}else

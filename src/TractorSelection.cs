@@ -15,12 +15,12 @@ public class TractorSelection : MonoBehaviour {
 	public GameObject noBtn;
 	public GameObject BuyBtn;
 	/// <summary>
-	/// Resets the stored Tractor choice to 0 on every scene load, so Set always shows the first
-	/// tractor with the left button hidden.
+	/// Resets the stored Tractor choice to 1, the first tractor, on every scene load, so Set always
+	/// shows it with the left button hidden.
 	/// </summary>
 	void Start () {
 	
-		PlayerPrefs.SetInt ("Tractor", 0);
+		PlayerPrefs.SetInt ("Tractor", 1);
 		Set ();
 	}
 	
@@ -65,7 +65,7 @@ public class TractorSelection : MonoBehaviour {
 
 	public void Set()
 	{
-		if(PlayerPrefs.GetInt ("Tractor") == 0)
+		if(PlayerPrefs.GetInt ("Tractor") == 1)
 		{
 			leftBtn.SetActive(false);
 			Tractors [0].gameObject.SetActive (true);

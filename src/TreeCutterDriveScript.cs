@@ -286,11 +286,11 @@ public class TreeCutterDriveScript : MonoBehaviour {
 
 	IEnumerator waitForTreeFall()
 	{
-		// Checked 8 s after a drop. Only when count is exactly 6 does it pay 100, set Level 1 and
-		// pause with timeScale 0.
+		// Checked 8 s after a drop. A check that finds 6 or more drops pays 100, sets Level 1 and
+		// pauses with timeScale 0, which holds the later checks until the dialogue's OK.
 		yield return new WaitForSeconds (8f);
 
-			if(count == 6)
+			if(count >= 6)
 			{
 				PlayerPrefs.SetInt("TotalEarning",PlayerPrefs.GetInt("TotalEarning")+100);
 				PlayerPrefs.SetInt("Level",1);

@@ -47,9 +47,9 @@ public class TruckJoint : MonoBehaviour {
 	void OnTriggerEnter (Collider col)
 	{ 
 		// The collider's parent must have a Rigidbody, and its child 0 must have a child at index
-		// 3, which is shown on hitching. Each entry adds another CharacterJoint and raises
-		// NextTarget by one.
-		if (col.gameObject.tag == "TruckJoint") 
+		// 3, which is shown on hitching. The first entry adds the CharacterJoint and raises
+		// NextTarget by one; a hitched trailer ignores later entries.
+		if (col.gameObject.tag == "TruckJoint" && !isJoint) 
 		{ 
 			
 			Debug.Log ("Joint" );

@@ -32,6 +32,7 @@ public class LevelTests : GameTest
 		Run("click \"Land Clear/OK\"", "wait 0.02");
 		Assert.Equal("Vehicle Selection", Engine.Scene);
 		Assert.Equal(1, Pref("FirstTime"));
+		Assert.DoesNotContain(Log, l => l.Contains("Exception"));
 	}
 
 	[Fact]
@@ -94,10 +95,12 @@ public class LevelTests : GameTest
 		Assert.Equal(30, Pref("TotalEarning"));
 		Run("click \"Insufficient Cash/OK\"", "wait 0.02");
 		Assert.Equal("Level Selection", Engine.Scene);
+		Assert.Equal(1, Time.timeScale);
 		Run("load Level2");
 		Hud.mytime = 0;
 		Run("wait 0.02", "click \"Fuel Dialogue/No\"", "wait 0.02");
 		Assert.Equal("Level Selection", Engine.Scene);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -219,8 +222,10 @@ public class LevelTests : GameTest
 		Assert.Equal(plantsLeft, Engine.FindAll("plant", false).Count());
 		Assert.True(Active(sign));
 		Assert.Equal(0, Time.timeScale);
-		Run($"click \"{sign}/OK\"", "wait 0.02");
+		// A plant touched in the same physics step counts once the game resumes, but ends no task.
+		Run("enter Tractor1 plant", $"click \"{sign}/OK\"", "wait 0.02");
 		Assert.Equal("Level Selection", Engine.Scene);
+		Assert.Equal((level + 1, 100 + reward), (Pref("Level"), Pref("TotalEarning")));
 	}
 
 	[Fact]
