@@ -48,8 +48,8 @@ public class DriveScript : MonoBehaviour {
 		audio.clip = ignition;
 		audio.Play();
 		StartCoroutine("Delay");
-		// Platform value 7 switches Update to keyboard axes, overriding the accelerator and tilt
-		// input below.
+		// The Windows editor platform switches Update to keyboard axes, overriding the accelerator
+		// and tilt input below.
 		Platform = (int)(Application.platform) ;
 		hudCameraObj = GameObject.Find("HudCamera");
 		touchRaceScript = hudCameraObj.GetComponent<TouchRace>();
@@ -83,7 +83,7 @@ public class DriveScript : MonoBehaviour {
 		// engineStart scales accelerator input, so a value of 0 leaves the car with no drive
 		// torque.
 		power = accelerator * enginePower * engineStart;            // Calculate and apply torque power to the car
-		if (Platform == 7) {
+		if (Platform == (int)RuntimePlatform.WindowsEditor) {
 			power = Input.GetAxis ("Vertical") * enginePower;
 			steer = Input.GetAxis ("Horizontal") * maxSteer;
 			if (Input.GetKey ("space")) {

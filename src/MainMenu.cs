@@ -11,8 +11,8 @@ public class MainMenu : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("TotalEarning") < 100) {
 						PlayerPrefs.SetInt ("TotalEarning", 100);
 				}
-		// -1 keeps the screen from sleeping during play.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from sleeping during play.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Start () {

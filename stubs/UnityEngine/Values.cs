@@ -7,6 +7,7 @@ namespace UnityEngine
 	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
 	public enum ScreenOrientation { LandscapeLeft = 3 }
 	public enum KeyCode { Escape = 27 }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Time
 	{
