@@ -18,7 +18,7 @@ public class LevelSelection : MonoBehaviour
 		// Only the stored level's button is enabled, so only the next unlocked level can be
 		// picked. Level must stay within 0–6.
 		levelButtons[(PlayerPrefs.GetInt("Level"))].image.color = new Color(1, 1, 1, 1);
-		((Button)levelButtons[(PlayerPrefs.GetInt("Level"))].GetComponent<Button>()).enabled=true;
+		levelButtons[(PlayerPrefs.GetInt("Level"))].GetComponent<Button>().enabled=true;
 	}
 
 	public void setAllButtonsInActive ()
@@ -26,7 +26,7 @@ public class LevelSelection : MonoBehaviour
 		// The fixed count of 7 requires at least seven entries in levelButtons.
 		for (int i=0; i<7; i++) {
 			levelButtons [i].image.color = new Color (1, 1, 1, 0.5f);
-			((Button)levelButtons [i].GetComponent<Button> ()).enabled = false;
+			levelButtons [i].GetComponent<Button> ().enabled = false;
 		}
 	}
 

@@ -22,8 +22,7 @@ public class ScrollRectSnap : MonoBehaviour {
 	void Start()
 	{
 		// Start reads btn[1], so at least two buttons are required.
-		int btnLength = btn.Length;
-		distance = new float[btnLength];
+		distance = new float[btn.Length];
 
 
 		//get distance between buttons
