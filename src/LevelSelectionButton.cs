@@ -23,6 +23,6 @@ public class LevelSelectionButton : MonoBehaviour
 	/// </summary>
 	public void GetName ()
 	{
-		string g = gameObject.name;
+		string objectName = gameObject.name;
 	}
 }

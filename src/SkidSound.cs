@@ -17,7 +17,7 @@ public class SkidSound : MonoBehaviour
 	private MeshFilter filter;
 	public Mesh markMesh;
 	public float markWidth = 0.15f;
-	private Vector3[] lastPosiotn = new Vector3[2];
+	private Vector3[] lastPosition = new Vector3[2];
 	
 	public bool enableSkid;
 
@@ -40,9 +40,9 @@ public class SkidSound : MonoBehaviour
 	
 	void  Update ()
 	{
-		WheelHit wheelCollider;
-		this.transform.GetComponent<WheelCollider> ().GetGroundHit (out wheelCollider);
-		currentFirctionValue = Mathf.Abs(wheelCollider.sidewaysSlip);
+		WheelHit wheelHit;
+		this.transform.GetComponent<WheelCollider> ().GetGroundHit (out wheelHit);
+		currentFirctionValue = Mathf.Abs(wheelHit.sidewaysSlip);
 
 		// With skidAt at 0.0001, almost any sideways slip reaches SkidMesh.
 		if(skidAt <=currentFirctionValue){
@@ -53,8 +53,8 @@ public class SkidSound : MonoBehaviour
 
 	void SkidMesh(){
 		
-		WheelHit wheelCollider;
-		this.transform.GetComponent<WheelCollider>().GetGroundHit(out wheelCollider);
+		WheelHit wheelHit;
+		this.transform.GetComponent<WheelCollider>().GetGroundHit(out wheelHit);
 		// Value 1 starts a new mark object and mesh; value 0 only records the current edge without
 		// drawing.
 		if(skidding == 1){
@@ -68,37 +68,37 @@ public class SkidSound : MonoBehaviour
 		
 		// Edge points lie at plus and minus markWidth along the wheel's local x, raised 0.01 so
 		// the strip sits just above the ground; 0.15 gives a 0.3-wide mark.
-		v[0] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[0] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(markWidth, 0.01f,0);
 		
-		v[1] =  wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[1] =  wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(-markWidth,0.01f,0);
 		
-		v[2] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[2] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(-markWidth, 0.01f,0);
 		
-		v[3] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[3] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(markWidth,0.01f,0);
 		
 		if(skidding == 0){
 			
-			lastPosiotn[0] = v[2];
-			lastPosiotn[1] = v[3];
+			lastPosition[0] = v[2];
+			lastPosition[1] = v[3];
 			
 		}else{
 			
 			// Reusing the previous trailing edge as this quad's leading edge keeps segments
 			// joined.
-			v[1] = lastPosiotn[0];
-			v[0] = lastPosiotn[1];
+			v[1] = lastPosition[0];
+			v[0] = lastPosition[1];
 			
-			v[2] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+			v[2] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 				*new Vector3(-markWidth, 0.01f,0);
-			v[3] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+			v[3] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 				*new Vector3(markWidth, 0.01f,0);
 			
-			lastPosiotn[0] = v[2];
-			lastPosiotn[1] = v[3];
+			lastPosition[0] = v[2];
+			lastPosition[1] = v[3];
 			
 			// Triangles 0-1-2 and 2-3-0 cover the quad.
 			tri = new int[] {0,1,2,2,3,0};
@@ -129,8 +129,8 @@ public class SkidSound : MonoBehaviour
 	/// </summary>
 	void getUpdatePositions(){
 		
-		WheelHit wheelCollider;
-		this.transform.GetComponent<WheelCollider>().GetGroundHit(out wheelCollider);
+		WheelHit wheelHit;
+		this.transform.GetComponent<WheelCollider>().GetGroundHit(out wheelHit);
 		
 		mark = new GameObject("Mark is here");
 		filter = mark.AddComponent<MeshFilter>();
@@ -139,20 +139,20 @@ public class SkidSound : MonoBehaviour
 		Vector3[] v = new Vector3[4];
 		int[] tri = new int[6];
 		
-		v[0] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[0] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(markWidth, 0.01f,0);
 		
-		v[1] =  wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[1] =  wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(-markWidth,0.01f,0);
 		
-		v[2] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[2] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(-markWidth, 0.01f,0);
 		
-		v[3] = wheelCollider.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
+		v[3] = wheelHit.point + Quaternion.Euler(this.transform.eulerAngles.x,this.transform.eulerAngles.y,this.transform.eulerAngles.z)
 			*new Vector3(markWidth,0.01f,0);
 	
-		lastPosiotn[0] = v[2];
-		lastPosiotn[1] = v[3];
+		lastPosition[0] = v[2];
+		lastPosition[1] = v[3];
 		
 		
 		

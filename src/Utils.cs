@@ -10,15 +10,15 @@ public class Utils
 	/// </summary>
 	public static float getX(float valX)
 	{
-		float a  = valX/800 * 100;
-		return  a/100 * Screen.width;
+		float percent  = valX/800 * 100;
+		return  percent/100 * Screen.width;
 	}
 
 	public static float getY(float valY)
 	{
 	
-		float a  = valY/480 * 100;
-		return  a/100 * Screen.height;
+		float percent  = valY/480 * 100;
+		return  percent/100 * Screen.height;
 
 	}
 
